@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Record {
+	public int HighScore;
+	public int HighestLevelReached;
+	public int TotalRescued;
+	public int TotalLost;
+}
