@@ -301,7 +301,7 @@ public class GlobalLogicScript : MonoBehaviour {
 
 				AgentsGunDamage = Level;
 
-				Application.LoadLevel("PlayScene");
+				Application.LoadLevel("ReadySetGoScene");
 		}
 	
 		// Update is called once per frame
