@@ -294,6 +294,7 @@ public class GlobalLogicScript : MonoBehaviour {
 
 				AliensLost = 0;
 				AliensSaved = 0;
+				CurrentActiveAgents = 0;
 				
 				AliensRemaining= AliensToSave;					
 
