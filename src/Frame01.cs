@@ -21,6 +21,7 @@ public class Frame01 : MonoBehaviour {
 	private float _DeltaX = 0;
 	private float _DeltaY = 0;
 	private float _DeltaW = 0;
+	private float _W = 0;
 
 	private int _Rotations = 0;
 	
@@ -46,6 +47,7 @@ public class Frame01 : MonoBehaviour {
 		float X = StartX;
 		float Y = StartY;
 		float W = StartRotation;
+		_W = W;
 
 		this.gameObject.transform.localPosition = new Vector3(X, Y, this.gameObject.transform.localPosition.z);
 		if (RotationAnimation != GlobalLogicScript.RotationAnimations.Never) {
@@ -63,17 +65,17 @@ public class Frame01 : MonoBehaviour {
 		
 			X = this.gameObject.transform.localPosition.x;
 			Y = this.gameObject.transform.localPosition.y;
-			W = this.gameObject.transform.localRotation.w;
+			W = _W;
 
 
 			X = X + (TransformDeltaX * _DeltaX);
 			Y = Y + (TransformDeltaY * _DeltaY);
 
-			if (Mathf.Abs(X) > Mathf.Abs(EndX)) {
+			if ((X - EndX) * _DeltaX > 0) {
 				X = EndX;
 			}
 			
-			if (Mathf.Abs(Y) > Mathf.Abs(EndY)) {
+			if ((Y - EndY) * _DeltaY > 0) {
 				Y = EndY;
 			}
 
@@ -85,7 +87,7 @@ public class Frame01 : MonoBehaviour {
 				break;
 
 			case GlobalLogicScript.RotationAnimations.Once:
-				if (Mathf.Abs(W) > Mathf.Abs(EndRotation)) {
+				if ((W - EndRotation) * _DeltaW > 0) {
 					W = EndRotation;
 					if (_Rotations < 1) {
 						_Rotations++;
@@ -96,9 +98,10 @@ public class Frame01 : MonoBehaviour {
 				break;
 
 			case GlobalLogicScript.RotationAnimations.Repeat:
-				if (Mathf.Abs(W) > Mathf.Abs(EndRotation)) {
+				if ((W - EndRotation) * _DeltaW > 0) {
 					if (_Rotations < MaxRotations) {
 						_Rotations++;
+						W = StartRotation;
 					} else {
 						DoRotation = false;
 					}
@@ -117,8 +120,11 @@ public class Frame01 : MonoBehaviour {
 				W = W + (RotationDelta * _DeltaW);
 			}
 
+			_W = W;
 			this.gameObject.transform.localPosition = new Vector3(X, Y, this.gameObject.transform.localPosition.z);
-			this.gameObject.transform.localRotation = new Quaternion(0,0,1,W);
+			if (RotationAnimation != GlobalLogicScript.RotationAnimations.Never) {
+				this.gameObject.transform.localRotation = new Quaternion(0,0,1,W);
+			}
 		}
 	}
 }

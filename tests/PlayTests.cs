@@ -23,6 +23,8 @@ public class PlayTests
         Assert.Equal(-10f, Play.Objects("UFO").Single().transform.localRotation.w);
 
         Host.RunLine("LeftControl");
+        // Standing still, the UFO stands upright
+        Assert.Equal(new Quaternion(0f, 0f, 0f, 1f), Play.Objects("UFO").Single().transform.localRotation);
         float mountainX = mountain.transform.localPosition.x;
         Host.RunLine("RightArrow 10");
         Assert.Equal(mountainX, mountain.transform.localPosition.x);
@@ -76,7 +78,15 @@ public class PlayTests
         Host.RunLine("LeftControl");
         Host.RunLine("150");
         Assert.Equal(-3.8f, alien.transform.localPosition.y);
-        Assert.InRange(alien.HitPoints, 0, 19);
+        int hitPoints = alien.HitPoints;
+        Assert.InRange(hitPoints, 0, 19);
+
+        // A second rise costs only its own height
+        Host.RunLine("LeftControl");
+        Host.RunLine("60");
+        Host.RunLine("LeftControl");
+        Host.RunLine("150");
+        Assert.InRange(hitPoints - alien.HitPoints, 1, 20 - hitPoints);
         Assert.Equal(2, Play.Aliens().Count);
         Assert.Equal(0, GlobalLogicScript.AliensLost);
     }
@@ -104,26 +114,33 @@ public class PlayTests
     }
 
     [Theory]
-    [InlineData(GlobalLogicScript.RotationAnimations.Never, 0f)]
-    [InlineData(GlobalLogicScript.RotationAnimations.Once, 0.1f)]
-    [InlineData(GlobalLogicScript.RotationAnimations.Repeat, 0.2f)]
-    [InlineData(GlobalLogicScript.RotationAnimations.Reverse, -0.12f)]
-    public void Frame01MovesToItsEndAndTurnsByItsMode(GlobalLogicScript.RotationAnimations mode, float w)
+    [InlineData(GlobalLogicScript.RotationAnimations.Never, 0f, 0f, 0f)]
+    [InlineData(GlobalLogicScript.RotationAnimations.Once, 0.75f, 0.25f, 0.25f)]
+    [InlineData(GlobalLogicScript.RotationAnimations.Repeat, 0.75f, 0.25f, 0.25f)]
+    [InlineData(GlobalLogicScript.RotationAnimations.Reverse, 0f, 0.25f, -0.375f)]
+    public void Frame01MovesToItsEndAndTurnsByItsMode(GlobalLogicScript.RotationAnimations mode, float start, float end, float w)
     {
         Play.StartTitle();
         Host.RunLine("Return");
         Frame01 frame = Play.Objects("ReadySetGo").Single().GetComponent<Frame01>();
         frame.AnimationSpeed = 0f;
         frame.RotationAnimation = mode;
-        frame.EndRotation = 0.1f;
-        frame.RotationDelta = 0.04f;
+        frame.StartRotation = start;
+        frame.EndRotation = end;
+        frame.RotationDelta = 0.125f;
         frame.MaxRotations = 2;
+        frame.StartX = 4f;
         frame.EndX = 2f;
         frame.TransformDeltaX = 0.5f;
 
-        Host.RunLine("9");
+        // An end nearer zero than the start is reached step by step
+        Host.RunLine("1");
+        Assert.Equal(3.5f, frame.transform.localPosition.x);
+        Host.RunLine("8");
         Assert.Equal(2f, frame.transform.localPosition.x);
-        Assert.Equal(w, frame.transform.localRotation.w, 4);
+        Assert.Equal(w, frame.transform.localRotation.w);
+        // Never leaves the rotation as it was
+        Assert.Equal(mode == GlobalLogicScript.RotationAnimations.Never ? 0f : 1f, frame.transform.localRotation.z);
     }
 
     [Fact]

@@ -84,7 +84,7 @@ public class UFOScript : MonoBehaviour
 				_AudioSource.volume = 0.5f;
 				_AudioSource.pitch = -3f;
 			}
-			gameObject.transform.rotation = new Quaternion( 0f, 0f, 0f, 0f );
+			gameObject.transform.rotation = new Quaternion( 0f, 0f, 0f, 1f );
 		}
 		
 		

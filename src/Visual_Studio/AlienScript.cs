@@ -231,6 +231,7 @@ public class AlienScript : MonoBehaviour
                     PlayAudioClip(HitGroundClip);
                     posY = -3.8f;
                     HitPoints -= _DamageFromFall;
+                    _DamageFromFall = 0;
                     if (HitPoints < 0)
                     {
                         PlayAudioClip(DeadClip);
