@@ -105,7 +105,7 @@ public class GlobalLogicScript : MonoBehaviour {
 		public static int TotalSaved = 0;
 		public static int TotalLost = 0;
 
-		public static float AdbuctionBeamSpeed = 0.040f;
+		public static float AbductionBeamSpeed = 0.040f;
 	
 		public static BeamModes BeamMode = BeamModes.None;
 
