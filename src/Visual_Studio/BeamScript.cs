@@ -52,7 +52,7 @@ public class BeamScript : MonoBehaviour
                     GlobalLogicScript.BeamMode = GlobalLogicScript.BeamModes.Extended;
                 }
                 gameObject.transform.localScale = new Vector3(1f, _BeamSize, 1f);
-                float y = gameObject.transform.localPosition.y - 0.04f;
+                float y = gameObject.transform.localPosition.y - GlobalLogicScript.AbductionBeamSpeed;
                 gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, y, gameObject.transform.localPosition.z);
                 _BeamSize += 0.02f;
                 break;
@@ -65,7 +65,7 @@ public class BeamScript : MonoBehaviour
                     GlobalLogicScript.BeamMode = GlobalLogicScript.BeamModes.Retracted;
                 }
                 gameObject.transform.localScale = new Vector3(1f, _BeamSize, 1f);
-                float y2 = gameObject.transform.localPosition.y + 0.04f;
+                float y2 = gameObject.transform.localPosition.y + GlobalLogicScript.AbductionBeamSpeed;
                 gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, y2, gameObject.transform.localPosition.z);
                 _BeamSize -= 0.02f;
                 break;
