@@ -195,7 +195,7 @@ public class AgentManScript : MonoBehaviour
             case GlobalLogicScript.AgentModes.Exiting:
                 if (posY > -3.8f)
                 {
-                    posX = posX + (0.03f * (float)_FacingDirection);
+                    posX = posX + (0.03f * _FacingDirection);
                     posY = posY - 0.01f;
                 }
                 else
@@ -290,7 +290,7 @@ public class AgentManScript : MonoBehaviour
                 break;
 
             case GlobalLogicScript.AgentModes.Walking:
-                posX = posX + (0.03f * (float)_FacingDirection);
+                posX = posX + (0.03f * _FacingDirection);
 
                 if (CanSeeUFO())
                 {

@@ -262,7 +262,7 @@ public class AlienScript : MonoBehaviour
                 break;
 
             case GlobalLogicScript.AlienModes.Walking:
-                posX = posX + (0.03f * (float)_FacingDirection);
+                posX = posX + (0.03f * _FacingDirection);
                 if (posX > -5.0f && posX < 5.0f && GlobalLogicScript.BeamMode != GlobalLogicScript.BeamModes.Beaming)
                 {
                     _AlienMode = GlobalLogicScript.AlienModes.Waving;
